@@ -24,17 +24,17 @@ public class Page2 : PageBehaviour
     public List<GameObject> dialogueBoxes;
 
     /// <summary>
-    /// Both sprites are swapped for Jimmy or Any; other love interests keep the sprites set in the
+    /// Both sprites are swapped for Male or Any; other love interests keep the sprites set in the
     /// scene.
     /// </summary>
     public void Awake()
     {
-        if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+        if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
         {
             partnerImageBack.sprite = taylorSpriteBack;
         }
 
-        if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+        if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
         {
             partnerImageFront.sprite = taylorSpriteFront;
         }

@@ -43,7 +43,7 @@ using UnityEngine.UI;
         public Sprite taylorEat;
 
         /// <summary>
-        /// Replaces the text of dialogue box 12 when the love interest is Jimmy or Any.
+        /// Replaces the text of dialogue box 12 when the love interest is Male or Any.
         /// </summary>
         const string taylorText = "He saws a piece of breast indelicately and brings it to his mouth, meat wet against his lips.";
 
@@ -57,8 +57,8 @@ using UnityEngine.UI;
 
         public void Awake()
         {
-            // Jimmy and Any share the taylor sprites; every other value keeps the scene defaults.
-            if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+            // Male and Any share the taylor sprites; every other value keeps the scene defaults.
+            if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
             {
                 partnerImage.sprite = taylor;
                 dialogueBoxes[12].GetComponentInChildren<Text>().text = taylorText;
@@ -119,7 +119,7 @@ using UnityEngine.UI;
                     //move dish and Image
                     canProgress = false;
                     Sequence partnerFood = DOTween.Sequence();
-                    if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+                    if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
                     {
                         eatingClose.sprite = taylorEat;
                     }
@@ -147,7 +147,7 @@ using UnityEngine.UI;
                     speechBlur.Play();
                     break;
                 case 11:
-                    if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+                    if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
                     {
                         partnerImage.sprite = taylorSad;}
                     else{
@@ -187,7 +187,7 @@ using UnityEngine.UI;
                 case 17:
                     dialogueBoxes[15].SetActive(false);
                     dialogueBoxes[16].SetActive(true);
-                    if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+                    if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
                     {
                         partnerImage.sprite = taylorCry;}
                     else{
@@ -197,13 +197,13 @@ using UnityEngine.UI;
                 case 18:
                     // The sequence is empty, so it completes at once and re-enables progress.
                     canProgress = false;
-                    Sequence cry = DOTween.Sequence();
+                    Sequence crySequence = DOTween.Sequence();
 
                     dialogueBoxes[16].SetActive(false);
 
 
-                    cry.OnComplete(() => { canProgress = true; });
-                    cry.Play();
+                    crySequence.OnComplete(() => { canProgress = true; });
+                    crySequence.Play();
                     break;
                 case 19:
 
@@ -245,7 +245,7 @@ using UnityEngine.UI;
         /// </summary>
         void SelectPasta()
         {
-            if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+            if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
             {
                 eatingClose.sprite = taylorEat;
             }
@@ -257,7 +257,7 @@ using UnityEngine.UI;
         }
         void SelectSalad()
         {
-            if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+            if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
             {
                 eatingClose.sprite = taylorEat;
             }
@@ -268,7 +268,7 @@ using UnityEngine.UI;
         }
         void SelectVegetable()
         {
-            if (GameManager.instance.loveInterest == Love.Jimmy || GameManager.instance.loveInterest == Love.Any)
+            if (GameManager.instance.loveInterest == Love.Male || GameManager.instance.loveInterest == Love.Any)
             {
                 eatingClose.sprite = taylorEat;
             }

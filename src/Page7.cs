@@ -262,14 +262,14 @@ public class Page7 : PageBehaviour
 
                     canProgress = false;
 
-                    Sequence t = DOTween.Sequence();
+                    Sequence phoneFade = DOTween.Sequence();
 
-                    t.Append(phoneImage.DOFade(0, 1));
-                    t.OnComplete(() =>
+                    phoneFade.Append(phoneImage.DOFade(0, 1));
+                    phoneFade.OnComplete(() =>
                     {
                         canProgress = true;
                     });
-                    t.Play();
+                    phoneFade.Play();
                 }
                 break;
             // Only the "bae" path shows a dialogue box here; the other paths just advance.
