@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Each tap on the page calls Progress; the food buttons only respond while currentProgress is 1,
-/// after the first dialogue box has been dismissed.
+/// Each tap on the page calls Progress; the food buttons only respond while currentProgress is 2,
+/// after the first dialogue box has been dismissed and step 1 has enabled them.
 /// </summary>
 public class Page6 : PageBehaviour
 {
@@ -39,8 +39,8 @@ public class Page6 : PageBehaviour
             case 0:
                 dialogueBoxes[0].SetActive(true);
                 break;
-            // Choices are enabled here, then currentProgress becomes 2, so the button handlers
-            // wait for step 1 of the next call and never see 1 again once a food is picked.
+            // Choices are enabled here, then currentProgress becomes 2, the value the button
+            // handlers wait for; a food pick moves it past 2, so only one pick counts.
             case 1:
                 dialogueBoxes[0].SetActive(false);
                 canProgress = true;
@@ -69,7 +69,7 @@ public class Page6 : PageBehaviour
     public void SelectApple ()
     {
         // Guard so a tap outside the choice step does not advance the page twice.
-        if (currentProgress != 1)
+        if (currentProgress != 2)
             return;
 
         // All four buttons are disabled before advancing, so a second tap cannot call Progress
@@ -84,7 +84,7 @@ public class Page6 : PageBehaviour
 
     public void SelectChicken ()
     {
-        if (currentProgress != 1)
+        if (currentProgress != 2)
             return;
 
         selectApple.enabled = false;
@@ -97,7 +97,7 @@ public class Page6 : PageBehaviour
 
     public void SelectSandwich ()
     {
-        if (currentProgress != 1)
+        if (currentProgress != 2)
             return;
 
         selectApple.enabled = false;
@@ -110,7 +110,7 @@ public class Page6 : PageBehaviour
 
     public void SelectCelery ()
     {
-        if (currentProgress != 1)
+        if (currentProgress != 2)
             return;
 
         selectApple.enabled = false;
