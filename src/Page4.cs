@@ -213,6 +213,7 @@ public class Page4 : PageBehaviour
             .Append(messageB3.DOFade(1, 0.5f).OnPlay(() =>
             {
                 messageB3.GetComponentInChildren<Text>().DOFade(1, 0.5f);
+                AudioManager.instance.source.PlayOneShot(AudioManager.instance.messageTone);
             }))
             .OnComplete(() =>
             {
