@@ -78,8 +78,8 @@ public class Player
     }
 
     /// <summary>
-    /// What is shown: texts, images, the overlay, sound sources, buttons that can be pressed, and
-    /// the practice scenes' cubes.
+    /// What is shown: texts, images, the overlay, sound sources, buttons that can be pressed (with
+    /// their scale when it isn't 1), and the practice scenes' cubes.
     /// </summary>
     public string Screen()
     {
@@ -93,7 +93,8 @@ public class Player
         if (overlay != null) screen.AppendLine($"  overlay {overlay.color.a:0.##}");
         foreach (var source in Resources.FindObjectsOfTypeAll<AudioSource>().Where(Shown))
             screen.AppendLine($"  audio {source.name}: {source.clip?.name} at {source.volume:0.##}");
-        var buttons = Resources.FindObjectsOfTypeAll<Button>().Where(Shown).Select(b => b.name).ToList();
+        var buttons = Resources.FindObjectsOfTypeAll<Button>().Where(Shown)
+            .Select(b => b.transform.localScale.x == 1 ? b.name : $"{b.name} (scale {b.transform.localScale.x:0.##})").ToList();
         if (buttons.Count > 0) screen.AppendLine("  buttons: " + string.Join(", ", buttons));
         var basics = UnityEngine.Object.FindObjectOfType<Basics>();
         var sequences = UnityEngine.Object.FindObjectOfType<Sequences>();

@@ -260,8 +260,7 @@ public class PageTests
             Assert.Equal(0, Count("restart game"));
             Do("press blur");
             Assert.Equal(1, Count("restart game"));
-            Assert.Equal(0.8f * 0.8f * 0.8f * 0.8f, Find<Page16>().blur.transform.localScale.x, 4);
-            Assert.Contains("buttons: blur, nothing", Tap());
+            Assert.Contains("buttons: blur (scale 0.41), nothing", Tap());
             Do("press nothing", "wait 2.5");
             Assert.Contains(reachedOut ? "image Page17" : "image Page18", Screen);
             Assert.Contains("audio freakout: freakoutClip at 0\n", Screen);
