@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Plays the game through the player's own scenes and commands, as a person would type them.
@@ -42,8 +39,6 @@ static class Play
         for (int i = 0; i < taps; i++) Do("click", FormattableString.Invariant($"wait {wait}"));
         return Screen;
     }
-
-    public static bool Shows(string text) => Screen.Contains(text);
 
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 }
