@@ -102,6 +102,8 @@ public class Page4 : PageBehaviour
                     .Play();
                 break;
             case 3:
+                // Taps wait until the first dialogue box is on, so step 4 cannot run before it.
+                canProgress = false;
                 senderText.DOFade(0, 1);
                 // Hides every child whose name contains "Message"; each match must have a Text
                 // child, or the text fade throws.
@@ -117,6 +119,7 @@ public class Page4 : PageBehaviour
                 UIManager.instance.overlay.DOFade(1, 1).OnComplete(() =>
                 {
                     dialogueBoxes[0].SetActive(true);
+                    canProgress = true;
                     UIManager.instance.overlay.DOFade(0, 2.5f);
                 });
                 break;
