@@ -178,7 +178,7 @@ public class Page2 : PageBehaviour
                 sequence.Play();
                 break;
             case 23:
-
+                canProgress = false;
                 Sequence xSequence = DOTween.Sequence();
                 // The box swap and sink are done when the overlay reaches black, hiding the
                 // change.
@@ -194,8 +194,7 @@ public class Page2 : PageBehaviour
 
                 xSequence.Append(UIManager.instance.overlay.DOFade(0, 1));
                 xSequence.Append(coffeeSpill.DOFade(1,1));
-                // Clicks are not blocked here either, though canProgress is set true when the
-                // fade, spill and return finish.
+                // Clicks stay blocked until the fade, spill and return finish.
                 xSequence.OnComplete(()=>canProgress = true);
                 xSequence.Play();
                 break;
