@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            Destroy(instance.gameObject);
+            Destroy(gameObject);
         }
     }
 

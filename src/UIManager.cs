@@ -13,15 +13,14 @@ public class UIManager : MonoBehaviour
     public Image overlay;
 
     /// <summary>
-    /// Keeps one instance: when the slot is already filled, the GameObject of the existing instance
-    /// is destroyed and instance is not reassigned to this one.
+    /// Keeps one instance: when the slot is already filled, this copy destroys its own GameObject.
     /// </summary>
     public void Awake ()
     {
         if (instance == null)
             instance = this;
         else
-            Destroy(instance.gameObject);
+            Destroy(gameObject);
     }
 
     public void ShowOverlay()
