@@ -35,7 +35,8 @@ public class PageTests
         Assert.Contains("Page2 dialogueBoxes[21]", Tap(10));
         Assert.DoesNotContain("partnerImageFront", Screen);
         Tap(2);
-        Assert.Contains("overlay 1", Tap(1, 1));
+        Tap(1, 0.5);
+        Assert.Contains("overlay 1", Tap(1, 0.48));
         Assert.Contains("image sinkImage (sinkImage) 1", Do("wait 2.5"));
         Assert.Contains("Page2 dialogueBoxes[23]", Screen);
         Assert.Contains("image coffeeSpill (coffeeSpill) 1", Screen);
@@ -80,7 +81,9 @@ public class PageTests
             foreach (var reply in replies.Split(' ')) Do("press " + reply, "wait 3.5");
             Assert.Equal(tones, Count("one shot messageTone"));
             Assert.Contains("Page4 " + last, Screen);
+            Tap(1, 0.5);
             Assert.Contains("Page4 dialogueBoxes[0]", Tap(1, 4));
+            Assert.DoesNotContain("dialogueBoxes[1]", Screen);
             Assert.DoesNotContain("Message", Screen);
             Assert.Contains("Page4 dialogueBoxes[3]", Tap(3));
             Assert.Contains("image Page5", Tap());

@@ -37,4 +37,16 @@ public class UIManagerTests
         Assert.Equal(0, ui.overlay.color.a);
         Object.Destroy(go);
     }
+
+    [Fact]
+    public void ASecondUIManagerDestroysItselfAndKeepsTheFirst()
+    {
+        UIManager.instance = null;
+        var first = new GameObject("UIManager").AddComponent<UIManager>();
+        var second = new GameObject("UIManager").AddComponent<UIManager>();
+        Assert.Same(first, UIManager.instance);
+        Assert.True(first != null);
+        Assert.True(second == null);
+        Object.Destroy(first.gameObject);
+    }
 }
