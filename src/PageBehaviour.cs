@@ -15,11 +15,11 @@ public class PageBehaviour : MonoBehaviour
     public string PartnerName => GameManager.instance.loveInterest == Love.Male ? "Taylor" : "Isabella";
 
     public string PartnerPronoun => GameManager.instance.loveInterest == Love.Male ? "him" : "her";
-    public string PartnerPronoun1 => GameManager.instance.loveInterest == Love.Male ? "his" : "her";
-    public string PartnerPronoun2 => GameManager.instance.loveInterest == Love.Male ? "he" : "she";
+    public string PartnerPossessivePronoun => GameManager.instance.loveInterest == Love.Male ? "his" : "her";
+    public string PartnerSubjectPronoun => GameManager.instance.loveInterest == Love.Male ? "he" : "she";
 
-    public string PartnerPronoun1Caps => GameManager.instance.loveInterest == Love.Male ? "His" : "Her";
-    public string PartnerPronoun2Caps => GameManager.instance.loveInterest == Love.Male ? "He" : "She";
+    public string PartnerPossessivePronounCaps => GameManager.instance.loveInterest == Love.Male ? "His" : "Her";
+    public string PartnerSubjectPronounCaps => GameManager.instance.loveInterest == Love.Male ? "He" : "She";
 
     /// <summary>
     /// Taps stay blocked until the overlay finishes hiding and InitPage runs.

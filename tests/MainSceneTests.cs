@@ -99,11 +99,13 @@ public class MainSceneTests
     {
         Begin("male");
         var page = Find<PageBehaviour>();
-        Assert.Equal("Taylor him his he His He", string.Join(" ", page.PartnerName, page.PartnerPronoun, page.PartnerPronoun1,
-            page.PartnerPronoun2, page.PartnerPronoun1Caps, page.PartnerPronoun2Caps));
+        Assert.Equal("Taylor him his he His He", string.Join(" ", page.PartnerName, page.PartnerPronoun,
+            page.PartnerPossessivePronoun, page.PartnerSubjectPronoun,
+            page.PartnerPossessivePronounCaps, page.PartnerSubjectPronounCaps));
         GameManager.instance.loveInterest = Love.Any;
-        Assert.Equal("Isabella her her she Her She", string.Join(" ", page.PartnerName, page.PartnerPronoun, page.PartnerPronoun1,
-            page.PartnerPronoun2, page.PartnerPronoun1Caps, page.PartnerPronoun2Caps));
+        Assert.Equal("Isabella her her she Her She", string.Join(" ", page.PartnerName, page.PartnerPronoun,
+            page.PartnerPossessivePronoun, page.PartnerSubjectPronoun,
+            page.PartnerPossessivePronounCaps, page.PartnerSubjectPronounCaps));
     }
 
     [Fact]
