@@ -75,8 +75,8 @@ public class Page4 : PageBehaviour
                 // canProgress is not set back to true here; the chat only moves on through a reply
                 // button shown once the third message is in.
                 canProgress = false;
-                Sequence sequence2 = DOTween.Sequence();
-                sequence2
+                Sequence messageSequence = DOTween.Sequence();
+                messageSequence
                     .Append(message1.DOFade(1, 0.5f).OnPlay(() =>
                     {
                         senderText.DOFade(1, 0.5f);
@@ -161,8 +161,8 @@ public class Page4 : PageBehaviour
         // Input stays locked here and through the follow-up choice, since this sequence ends by
         // showing another reply box.
         canProgress = false;
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageA1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
@@ -198,8 +198,8 @@ public class Page4 : PageBehaviour
         }
         dialogueBox.SetActive(false);
         canProgress = false;
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageB1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
@@ -237,8 +237,8 @@ public class Page4 : PageBehaviour
         // canProgress is not changed here; it is still false from SelectButton1 and is set to true
         // only when the next choice finishes.
         dialogueBoxA.SetActive(false);
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageAA1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
@@ -270,8 +270,8 @@ public class Page4 : PageBehaviour
         }
         dialogueBoxA.SetActive(false);
         canProgress = false;
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageAB1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
@@ -306,8 +306,8 @@ public class Page4 : PageBehaviour
             image.GetComponentInChildren<Text>().DOFade(0, 0.1f);
         }
         dialogueBoxAA.SetActive(false);
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageAAA1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
@@ -346,8 +346,8 @@ public class Page4 : PageBehaviour
             image.GetComponentInChildren<Text>().DOFade(0, 0.1f);
         }
         dialogueBoxBA.SetActive(false);
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2
+        Sequence messageSequence = DOTween.Sequence();
+        messageSequence
             .Append(messageAAA1.DOFade(1, 0.5f).OnPlay(() =>
             {
                 senderText.DOFade(1, 0.5f);
