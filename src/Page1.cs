@@ -58,14 +58,14 @@ public class Page1 : PageBehaviour
                 // The sixth box appears only after the phone has faded out. Input stays blocked
                 // until then.
                 canProgress = false;
-                var mySequence2 = DOTween.Sequence();
-                mySequence2.Append(phoneImage.DOFade(0, 1));
-                mySequence2.OnComplete(delegate
+                var phoneFadeOut = DOTween.Sequence();
+                phoneFadeOut.Append(phoneImage.DOFade(0, 1));
+                phoneFadeOut.OnComplete(delegate
                 {
                     dialogueBoxes[5].SetActive(true);
                     canProgress = true;
                 });
-                mySequence2.Play();
+                phoneFadeOut.Play();
                 break;
             case 7:
                 // Step 7 only clears the last box. The press after it reaches default and loads

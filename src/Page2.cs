@@ -156,10 +156,10 @@ public class Page2 : PageBehaviour
                 dialogueBoxes[20].SetActive(false);
                 dialogueBoxes[21].SetActive(true);
 
-                Sequence cupSequence = DOTween.Sequence();
-                cupSequence.Append(partnerImageFront.DOFade(0,0.5f));
-                cupSequence.OnComplete(()=>canProgress = true);
-                cupSequence.Play();
+                Sequence frontFadeSequence = DOTween.Sequence();
+                frontFadeSequence.Append(partnerImageFront.DOFade(0,0.5f));
+                frontFadeSequence.OnComplete(()=>canProgress = true);
+                frontFadeSequence.Play();
                 break;
             case 21:
                 dialogueBoxes[21].SetActive(false);
@@ -179,10 +179,10 @@ public class Page2 : PageBehaviour
                 break;
             case 23:
                 canProgress = false;
-                Sequence xSequence = DOTween.Sequence();
+                Sequence spillSequence = DOTween.Sequence();
                 // The box swap and sink are done when the overlay reaches black, hiding the
                 // change.
-                xSequence.Append(
+                spillSequence.Append(
                     UIManager.instance.overlay.DOFade(1, 1).OnComplete(() =>
                 {
                     dialogueBoxes[22].SetActive(false);
@@ -192,11 +192,11 @@ public class Page2 : PageBehaviour
 
                 );
 
-                xSequence.Append(UIManager.instance.overlay.DOFade(0, 1));
-                xSequence.Append(coffeeSpill.DOFade(1,1));
+                spillSequence.Append(UIManager.instance.overlay.DOFade(0, 1));
+                spillSequence.Append(coffeeSpill.DOFade(1,1));
                 // Clicks stay blocked until the fade, spill and return finish.
-                xSequence.OnComplete(()=>canProgress = true);
-                xSequence.Play();
+                spillSequence.OnComplete(()=>canProgress = true);
+                spillSequence.Play();
                 break;
             default:
                 canProgress = false;

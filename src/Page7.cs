@@ -167,9 +167,9 @@ public class Page7 : PageBehaviour
                     // for their 1-second fade before new messages appear.
                     canProgress = false;
 
-                    Sequence t1 = DOTween.Sequence();
+                    Sequence yuutoSequence = DOTween.Sequence();
 
-                    t1.AppendCallback(()=> {
+                    yuutoSequence.AppendCallback(()=> {
                         dialogueYuuto[0].GetComponent<Image>().DOFade(0, 1).OnPlay(() =>
                         {
                             AudioManager.instance.source.PlayOneShot(AudioManager.instance.messageTone);
@@ -200,30 +200,30 @@ public class Page7 : PageBehaviour
                         });
                     });
                     
-                    t1.AppendInterval(1);
+                    yuutoSequence.AppendInterval(1);
 
-                    t1.Append(dialogueYuuto[5].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
+                    yuutoSequence.Append(dialogueYuuto[5].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
                         AudioManager.instance.source.PlayOneShot(AudioManager.instance.messageTone);
                         dialogueYuuto[5].GetComponentInChildren<Text>().DOFade(1, 1);
                     }));
 
-                    t1.Append(dialogueYuuto[6].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
+                    yuutoSequence.Append(dialogueYuuto[6].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
                         AudioManager.instance.source.PlayOneShot(AudioManager.instance.messageTone);
                         dialogueYuuto[6].GetComponentInChildren<Text>().DOFade(1, 1);
                     }));
 
-                    t1.Append(dialogueYuuto[7].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
+                    yuutoSequence.Append(dialogueYuuto[7].GetComponent<Image>().DOFade(1, 1).OnPlay(() => {
                         AudioManager.instance.source.PlayOneShot(AudioManager.instance.messageTone);
                         dialogueYuuto[7].GetComponentInChildren<Text>().DOFade(1, 1);
                     }));
 
-                    t1.AppendInterval(2);
+                    yuutoSequence.AppendInterval(2);
 
-                    t1.OnComplete(() => {
+                    yuutoSequence.OnComplete(() => {
                         canProgress = true;
                     });
 
-                    t1.Play();
+                    yuutoSequence.Play();
                 }
                 else
                 {
